@@ -1,0 +1,140 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using System;
+
+/// <summary>
+/// Creates one row per Photon player while the UFPS scoreboard is shown, refreshes the rows each
+/// frame, and removes them when it hides.
+/// </summary>
+public class MP_ScoreUI : MonoBehaviour
+{
+    public vp_DMDemoScoreBoard UFPS_DemoScoreBoard;
+    public Text nextGameTime;
+    public GameObject PlayerScoreInstancePrefab;
+
+    public List<MP_PlayerScoreUI> playerScoreInstances;
+
+   
+    GameObject ScorePanel;
+    public bool hasPopulatedPanel;
+    public bool hasDestroyedPanel;
+    public static int MyScore;
+    // Use this for initialization
+    void Start()
+    {
+        UFPS_DemoScoreBoard = FindObjectOfType<vp_DMDemoScoreBoard>();
+        ScorePanel = transform.Find("ScorePerPlayer").gameObject;
+    }
+
+    void FixedUpdate()
+    {
+        nextGameTime.text = GetFormattedTime(vp_MPClock.TimeLeft);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (vp_DMDemoScoreBoard.ShowScore)
+        {
+            Debug.Log("Showing Score Panel");
+            // Rows are created once per showing. hasPopulatedPanel is reset when the board hides.
+            if (!hasPopulatedPanel)
+            {
+                
+                hasDestroyedPanel = false;
+                PopulatePlayerScorePanels();
+            }
+            int index = 0;
+            // Rows follow the enumeration order of vp_MPNetworkPlayer.Players. The index wraps to
+            // 0, so extra players overwrite the first rows.
+            foreach (vp_MPNetworkPlayer gagi in vp_MPNetworkPlayer.Players.Values)
+            {
+               
+                if (gagi.photonView.isMine)
+                {
+                    // Static, so it keeps the local player's last shown score after this object is
+                    // gone.
+                    MyScore = gagi.transform.GetComponent<vp_DMPlayerStats>().Score;
+                }
+                playerScoreInstances[index].Name.text = gagi.photonView.owner.NickName;
+                playerScoreInstances[index].Shots.text = gagi.Shots.ToString();
+                playerScoreInstances[index].Deaths.text = gagi.transform.GetComponent<vp_DMPlayerStats>().Deaths.ToString();
+                playerScoreInstances[index].Kills.text = gagi.transform.GetComponent<vp_DMPlayerStats>().Frags.ToString();
+                playerScoreInstances[index].Score.text = gagi.transform.GetComponent<vp_DMPlayerStats>().Score.ToString();
+                playerScoreInstances[index].Ping.text = gagi.Ping.ToString();
+                index++;
+                if(index >= playerScoreInstances.Count)
+                {
+                    index = 0;
+                }
+            }
+        }
+        else
+        {
+            hasPopulatedPanel = false;
+            // The list is cleared every frame while hidden, but the destroy pass runs only once
+            // per hiding.
+            playerScoreInstances.Clear();
+            if (!hasDestroyedPanel)
+            {
+                hasDestroyedPanel = true;
+                // More than one child means rows were added next to the first fixed child.
+                if (ScorePanel.transform.childCount > 1)
+                {
+                    Transform[] ts = ScorePanel.GetComponentsInChildren<Transform>();
+                    // Starts at 2 to skip the panel itself (index 0) and its first child (index
+                    // 1). The title and panel names are also skipped by name.
+                    for (int ab = 2; ab < ts.Length; ab++)
+                    {
+                        if (ts[ab].name.Equals("PlayerScoreTitlesUI") || ts[ab].name.Equals("ScorePerPlayer"))
+                        {
+                            continue;
+                        }
+                        Debug.Log("************************Destroying Child: " + ts[ab].name);
+                        Text[] TEXTS = ts[ab].transform.GetComponentsInChildren<Text>();
+                        foreach (Text ts2 in TEXTS)
+                        {
+                            Destroy(ts2);
+                        }
+                        playerScoreInstances.Clear();
+                        Destroy(ts[ab].gameObject);
+                    }
+                }
+                
+            }
+        }
+    }
+
+    public void PopulatePlayerScorePanels()
+    {
+        Debug.Log("<color=blue>****Populating Players****</color>");
+        for (int i = 0; i < PhotonNetwork.playerList.Length; i++)
+        {
+            Debug.Log("<color=blue>****" + PhotonNetwork.playerList[i].NickName + ": " + PhotonNetwork.playerList[i].CustomProperties.ToStringFull() + "****</color>");
+            // Rows are parented under ScorePanel so the teardown loop can find them.
+            MP_PlayerScoreUI instance = Instantiate(PlayerScoreInstancePrefab, ScorePanel.transform).GetComponent<MP_PlayerScoreUI>();
+
+            playerScoreInstances.Add(instance);
+
+        }
+        hasPopulatedPanel = true;
+    }
+
+    string GetFormattedTime(float t)
+    {
+        // Negative time shows as "00". Hours and minutes appear only when nonzero: 3725 s gives
+        // 1:02:05, 3605 s gives 1:05, 65 s gives 01:05, 5 s gives 05.
+        t = Mathf.Max(0, t);
+        int hours = (int)(t / 3600);
+        t -= hours * 3600;
+        int minutes = (int)(t / 60);
+        t -= minutes * 60;
+        int seconds = (int)(t % 60);
+        string s = string.Empty;
+        s += (hours > 0) ? hours + ":" : string.Empty;
+        s += (minutes > 0) ? ((minutes < 10) ? "0" + minutes + ":" : minutes + ":") : string.Empty;
+        s += (seconds < 10) ? "0" + seconds : seconds.ToString();
+        return s;
+    }
+}

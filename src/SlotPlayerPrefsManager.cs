@@ -1,0 +1,301 @@
+using UnityEngine;
+
+/// <summary>
+/// Seeds a zero default for every weapon and gear upgrade slot so that later reads find a key.
+/// Existing keys are never overwritten, so running this on every launch keeps saved progress.
+/// </summary>
+public class SlotPlayerPrefsManager : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        
+        // These tier names are used when composing the clip-size keys below.
+        string simple = "Simple";
+        string bronze = "Bronze";
+        string silver = "Silver";
+        string gold = "Gold";
+        string platinum = "Platinum";
+        #region AccuracyPrefsCheckAndSet
+        // Keys follow the pattern Slot<Weapon>_<Stat>_<Tier>. Each one is written only when
+        // missing, so a value the player already has survives restarts.
+        if (!PlayerPrefs.HasKey("SlotPistol_Accuracy_Simple"))
+        {
+            PlayerPrefs.SetInt("SlotPistol_Accuracy_Simple", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotPistol_Accuracy_Bronze"))
+        {
+            PlayerPrefs.SetInt("SlotPistol_Accuracy_Bronze", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotPistol_Accuracy_Silver"))
+        {
+            PlayerPrefs.SetInt("SlotPistol_Accuracy_Silver", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotPistol_Accuracy_Gold"))
+        {
+            PlayerPrefs.SetInt("SlotPistol_Accuracy_Gold", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotPistol_Accuracy_Platinum"))
+        {
+            PlayerPrefs.SetInt("SlotPistol_Accuracy_Platinum", 0);
+        }
+
+        if (!PlayerPrefs.HasKey("SlotRevolver_Accuracy_Simple"))
+        {
+            PlayerPrefs.SetInt("SlotRevolver_Accuracy_Simple", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotRevolver_Accuracy_Bronze"))
+        {
+            PlayerPrefs.SetInt("SlotRevolver_Accuracy_Bronze", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotRevolver_Accuracy_Silver"))
+        {
+            PlayerPrefs.SetInt("SlotRevolver_Accuracy_Silver", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotRevolver_Accuracy_Gold"))
+        {
+            PlayerPrefs.SetInt("SlotRevolver_Accuracy_Gold", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotRevolver_Accuracy_Platinum"))
+        {
+            PlayerPrefs.SetInt("SlotRevolver_Accuracy_Platinum", 0);
+        }
+
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Accuracy_Simple"))
+        {
+            PlayerPrefs.SetInt("SlotAssaultRifle_Accuracy_Simple", 0);
+        }
+        // PlayerPrefs matches keys by exact string, so this spelling is the stored key. Changing
+        // it here would start a new key at zero and leave any value under the old key unread.
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Accuracy_Brozne"))
+        {
+            PlayerPrefs.SetInt("SlotAssaultRifle_Accuracy_Brozne", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Accuracy_Silver"))
+        {
+            PlayerPrefs.SetInt("SlotAssaultRifle_Accuracy_Silver", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Accuracy_Gold"))
+        {
+            PlayerPrefs.SetInt("SlotAssaultRifle_Accuracy_Gold", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Accuracy_Platinum"))
+        {
+            PlayerPrefs.SetInt("SlotAssaultRifle_Accuracy_Platinum", 0);
+        }
+
+        if (!PlayerPrefs.HasKey("SlotTommyGun_Accuracy_Simple"))
+        {
+            PlayerPrefs.SetInt("SlotTommyGun_Accuracy_Simple", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotTommyGun_Accuracy_Bronze"))
+        {
+            PlayerPrefs.SetInt("SlotTommyGun_Accuracy_Bronze", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotTommyGun_Accuracy_Silver"))
+        {
+            PlayerPrefs.SetInt("SlotTommyGun_Accuracy_Silver", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotTommyGun_Accuracy_Gold"))
+        {
+            PlayerPrefs.SetInt("SlotTommyGun_Accuracy_Gold", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotTommyGun_Accuracy_Platinum"))
+        {
+            PlayerPrefs.SetInt("SlotTommyGun_Accuracy_Platinum", 0);
+        }
+        #endregion
+
+        #region DamagePrefsCheckAndSet
+        // Damage tiers use the same key pattern and the same zero default as accuracy.
+        if (!PlayerPrefs.HasKey("SlotPistol_Damage_Simple"))
+        {
+            PlayerPrefs.SetInt("SlotPistol_Damage_Simple", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotPistol_Damage_Bronze"))
+        {
+            PlayerPrefs.SetInt("SlotPistol_Damage_Bronze", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotPistol_Damage_Silver"))
+        {
+            PlayerPrefs.SetInt("SlotPistol_Damage_Silver", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotPistol_Damage_Gold"))
+        {
+            PlayerPrefs.SetInt("SlotPistol_Damage_Gold", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotPistol_Damage_Platinum"))
+        {
+            PlayerPrefs.SetInt("SlotPistol_Damage_Platinum", 0);
+        }
+
+        if (!PlayerPrefs.HasKey("SlotRevolver_Damage_Simple"))
+        {
+            PlayerPrefs.SetInt("SlotRevolver_Damage_Simple", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotRevolver_Damage_Bronze"))
+        {
+            PlayerPrefs.SetInt("SlotRevolver_Damage_Bronze", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotRevolver_Damage_Silver"))
+        {
+            PlayerPrefs.SetInt("SlotRevolver_Damage_Silver", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotRevolver_Damage_Gold"))
+        {
+            PlayerPrefs.SetInt("SlotRevolver_Damage_Gold", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotRevolver_Damage_Platinum"))
+        {
+            PlayerPrefs.SetInt("SlotRevolver_Damage_Platinum", 0);
+        }
+
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Damage_Simple"))
+        {
+            PlayerPrefs.SetInt("SlotAssaultRifle_Damage_Simple", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Damage_Brozne"))
+        {
+            PlayerPrefs.SetInt("SlotAssaultRifle_Damage_Brozne", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Damage_Silver"))
+        {
+            PlayerPrefs.SetInt("SlotAssaultRifle_Damage_Silver", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Damage_Gold"))
+        {
+            PlayerPrefs.SetInt("SlotAssaultRifle_Damage_Gold", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Damage_Platinum"))
+        {
+            PlayerPrefs.SetInt("SlotAssaultRifle_Damage_Platinum", 0);
+        }
+
+        if (!PlayerPrefs.HasKey("SlotTommyGun_Damage_Simple"))
+        {
+            PlayerPrefs.SetInt("SlotTommyGun_Damage_Simple", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotTommyGun_Damage_Bronze"))
+        {
+            PlayerPrefs.SetInt("SlotTommyGun_Damage_Bronze", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotTommyGun_Damage_Silver"))
+        {
+            PlayerPrefs.SetInt("SlotTommyGun_Damage_Silver", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotTommyGun_Damage_Gold"))
+        {
+            PlayerPrefs.SetInt("SlotTommyGun_Damage_Gold", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotTommyGun_Damage_Platinum"))
+        {
+            PlayerPrefs.SetInt("SlotTommyGun_Damage_Platinum", 0);
+        }
+        #endregion
+
+        string placeHolderName = null;
+
+        #region ClipSizePrefsCheckAndSet
+
+        string damageCategoryPistol = "Pistol";
+        string damageCategoryRevolver = "Revolver";
+        string damageCategoryTommyGun = "TommyGun";
+        string damageCategoryrAssaultRifle = "AssaultRifle";
+
+        string tempWeaponName = string.Empty;
+        // Twenty iterations in blocks of five, one block per weapon. For example, i = 1..5 selects
+        // Pistol and i = 6..10 selects Revolver.
+        for (int i = 1; i <= 20; i++)
+        {
+            if (i <= 5)
+            {
+                tempWeaponName = "Pistol";
+            }
+            if (i > 5 && i <= 10)
+            {
+                tempWeaponName = "Revolver";
+            }
+            if (i > 11 && i <= 15)
+            {
+                tempWeaponName = "AssaultRifle";
+            }
+            if (i > 15 && i <= 20)
+            {
+                tempWeaponName = "TommyGun";
+            }
+
+            string tempWeaponType = "ClipSize";
+
+            string tempWeaponUpgradeLevel = platinum;
+
+            if (tempWeaponUpgradeLevel.Equals("Platinum")) { tempWeaponUpgradeLevel = simple; }
+            if (tempWeaponUpgradeLevel.Equals("Simple")) { tempWeaponUpgradeLevel = bronze; }
+            if (tempWeaponUpgradeLevel.Equals("Bronze")) { tempWeaponUpgradeLevel = silver; }
+            if (tempWeaponUpgradeLevel.Equals("Silver")) { tempWeaponUpgradeLevel = gold; }
+            if (tempWeaponUpgradeLevel.Equals("Gold")) { tempWeaponUpgradeLevel = platinum; }    
+            
+            // For i = 1 this composes "SlotPistol_ClipSize_Platinum".
+            placeHolderName = "Slot" + tempWeaponName + "_" + tempWeaponType + "_" + tempWeaponUpgradeLevel;
+
+            if (!PlayerPrefs.HasKey(placeHolderName))
+            {
+                PlayerPrefs.GetInt(placeHolderName, 0);
+            }         
+            
+        }
+
+        #endregion
+
+
+        #region ArmorPrefsCheckAndSet
+        // Armor and health keys have no weapon part; their pattern is Slot<Gear>_<Tier>.
+        if (!PlayerPrefs.HasKey("SlotArmor_Simple"))
+        {
+            PlayerPrefs.SetInt("SlotArmor_Simple", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotArmor_Bronze"))
+        {
+            PlayerPrefs.SetInt("SlotArmor_Bronze", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotArmor_Silver"))
+        {
+            PlayerPrefs.SetInt("SlotArmor_Silver", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotArmor_Gold"))
+        {
+            PlayerPrefs.SetInt("SlotArmor_Gold", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotArmor_Platinum"))
+        {
+            PlayerPrefs.SetInt("SlotArmor_Platinum", 0);
+        }
+        #endregion
+
+        #region HealthPrefsCheckAndSet
+        if (!PlayerPrefs.HasKey("SlotHealth_Simple"))
+        {
+            PlayerPrefs.SetInt("SlotHealth_Simple", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotHealth_Bronze"))
+        {
+            PlayerPrefs.SetInt("SlotHealth_Bronze", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotHealth_Silver"))
+        {
+            PlayerPrefs.SetInt("SlotHealth_Silver", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotHealth_Gold"))
+        {
+            PlayerPrefs.SetInt("SlotHealth_Gold", 0);
+        }
+        if (!PlayerPrefs.HasKey("SlotHealth_Platinum"))
+        {
+            PlayerPrefs.SetInt("SlotHealth_Platinum", 0);
+        }
+        #endregion
+
+        // Flushes all newly written defaults in one call, so they are not lost if the app is
+        // killed before Unity saves on quit.
+        PlayerPrefs.Save();
+        
+    }
+}
