@@ -123,8 +123,8 @@ public class MP_ScoreUI : MonoBehaviour
 
     string GetFormattedTime(float t)
     {
-        // Negative time shows as "00". Hours and minutes appear only when nonzero: 3725 s gives
-        // 1:02:05, 3605 s gives 1:05, 65 s gives 01:05, 5 s gives 05.
+        // Negative time shows as "00". Hours appear only when nonzero, and minutes when they or the
+        // hours are: 3725 s gives 1:02:05, 3605 s gives 1:00:05, 65 s gives 01:05, 5 s gives 05.
         t = Mathf.Max(0, t);
         int hours = (int)(t / 3600);
         t -= hours * 3600;
@@ -133,7 +133,7 @@ public class MP_ScoreUI : MonoBehaviour
         int seconds = (int)(t % 60);
         string s = string.Empty;
         s += (hours > 0) ? hours + ":" : string.Empty;
-        s += (minutes > 0) ? ((minutes < 10) ? "0" + minutes + ":" : minutes + ":") : string.Empty;
+        s += (minutes > 0 || hours > 0) ? ((minutes < 10) ? "0" + minutes + ":" : minutes + ":") : string.Empty;
         s += (seconds < 10) ? "0" + seconds : seconds.ToString();
         return s;
     }

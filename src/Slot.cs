@@ -90,7 +90,21 @@ public class Slot : MonoBehaviour
 
     public void RemoveSlot()
     {
-
+        // Frees the EmptySlot that shows this upgrade, gives the slot back and clears the amount.
+        foreach (EmptySlot emptySlot in SlotManager.instance.emptySlots)
+        {
+            if (emptySlot.isAssigned && emptySlot.GetComponent<Image>().sprite == slotImage)
+            {
+                emptySlot.isAssigned = false;
+                emptySlot.GetComponent<Image>().sprite = null;
+                PlayerPrefs.SetInt(slotName, (PlayerPrefs.GetInt(slotName) + 1));
+                PlayerPrefs.SetFloat(playerPrefsReffernce, 0);
+                PlayerPrefs.Save();
+                transform.GetChild(0).GetComponent<Text>().text = " x" + PlayerPrefs.GetInt(gameObject.name).ToString();
+                CheckAndAdjustSlotColor();
+                return;
+            }
+        }
     }
 
     public void CheckAndAdjustSlotColor()

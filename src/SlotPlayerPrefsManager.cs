@@ -64,11 +64,9 @@ public class SlotPlayerPrefsManager : MonoBehaviour {
         {
             PlayerPrefs.SetInt("SlotAssaultRifle_Accuracy_Simple", 0);
         }
-        // PlayerPrefs matches keys by exact string, so this spelling is the stored key. Changing
-        // it here would start a new key at zero and leave any value under the old key unread.
-        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Accuracy_Brozne"))
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Accuracy_Bronze"))
         {
-            PlayerPrefs.SetInt("SlotAssaultRifle_Accuracy_Brozne", 0);
+            PlayerPrefs.SetInt("SlotAssaultRifle_Accuracy_Bronze", 0);
         }
         if (!PlayerPrefs.HasKey("SlotAssaultRifle_Accuracy_Silver"))
         {
@@ -153,9 +151,9 @@ public class SlotPlayerPrefsManager : MonoBehaviour {
         {
             PlayerPrefs.SetInt("SlotAssaultRifle_Damage_Simple", 0);
         }
-        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Damage_Brozne"))
+        if (!PlayerPrefs.HasKey("SlotAssaultRifle_Damage_Bronze"))
         {
-            PlayerPrefs.SetInt("SlotAssaultRifle_Damage_Brozne", 0);
+            PlayerPrefs.SetInt("SlotAssaultRifle_Damage_Bronze", 0);
         }
         if (!PlayerPrefs.HasKey("SlotAssaultRifle_Damage_Silver"))
         {
@@ -202,6 +200,8 @@ public class SlotPlayerPrefsManager : MonoBehaviour {
         string damageCategoryrAssaultRifle = "AssaultRifle";
 
         string tempWeaponName = string.Empty;
+        // Steps one tier each iteration: Simple, Bronze, Silver, Gold, Platinum, then Simple again.
+        string tempWeaponUpgradeLevel = platinum;
         // Twenty iterations in blocks of five, one block per weapon. For example, i = 1..5 selects
         // Pistol and i = 6..10 selects Revolver.
         for (int i = 1; i <= 20; i++)
@@ -214,7 +214,7 @@ public class SlotPlayerPrefsManager : MonoBehaviour {
             {
                 tempWeaponName = "Revolver";
             }
-            if (i > 11 && i <= 15)
+            if (i > 10 && i <= 15)
             {
                 tempWeaponName = "AssaultRifle";
             }
@@ -225,20 +225,19 @@ public class SlotPlayerPrefsManager : MonoBehaviour {
 
             string tempWeaponType = "ClipSize";
 
-            string tempWeaponUpgradeLevel = platinum;
 
             if (tempWeaponUpgradeLevel.Equals("Platinum")) { tempWeaponUpgradeLevel = simple; }
-            if (tempWeaponUpgradeLevel.Equals("Simple")) { tempWeaponUpgradeLevel = bronze; }
-            if (tempWeaponUpgradeLevel.Equals("Bronze")) { tempWeaponUpgradeLevel = silver; }
-            if (tempWeaponUpgradeLevel.Equals("Silver")) { tempWeaponUpgradeLevel = gold; }
-            if (tempWeaponUpgradeLevel.Equals("Gold")) { tempWeaponUpgradeLevel = platinum; }    
+            else if (tempWeaponUpgradeLevel.Equals("Simple")) { tempWeaponUpgradeLevel = bronze; }
+            else if (tempWeaponUpgradeLevel.Equals("Bronze")) { tempWeaponUpgradeLevel = silver; }
+            else if (tempWeaponUpgradeLevel.Equals("Silver")) { tempWeaponUpgradeLevel = gold; }
+            else if (tempWeaponUpgradeLevel.Equals("Gold")) { tempWeaponUpgradeLevel = platinum; }    
             
-            // For i = 1 this composes "SlotPistol_ClipSize_Platinum".
+            // For i = 1 this composes "SlotPistol_ClipSize_Simple".
             placeHolderName = "Slot" + tempWeaponName + "_" + tempWeaponType + "_" + tempWeaponUpgradeLevel;
 
             if (!PlayerPrefs.HasKey(placeHolderName))
             {
-                PlayerPrefs.GetInt(placeHolderName, 0);
+                PlayerPrefs.SetInt(placeHolderName, 0);
             }         
             
         }
