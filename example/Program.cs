@@ -54,8 +54,8 @@ public static class Host
             case "key" when word.Length == 2 && Enum.TryParse(word[1], out key):
                 ControlFreak2.CF2Input.SetKey(key, true);
                 break;
-            case "wait" when word.Length == 2:
-                frames = Math.Max(1, (int)Math.Round(float.Parse(word[1], CultureInfo.InvariantCulture) / Engine.frameTime));
+            case "wait" when word.Length == 2 && float.TryParse(word[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+                frames = Math.Max(1, (int)Math.Round(seconds / Engine.frameTime));
                 break;
             case "pause":
                 Engine.SendToAll("OnApplicationPause", true);
@@ -105,14 +105,13 @@ public static class Host
             MethodInfo m = Array.Find(target.GetType().GetMethods(), x => x.Name == methodName && x.GetParameters().Length == count);
             if (m != null)
             {
-                object[] args = count == 0 ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
                 try
                 {
-                    m.Invoke(target, args);
+                    m.Invoke(target, count == 0 ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) });
                 }
-                catch (TargetInvocationException e)
+                catch (Exception e)
                 {
-                    Debug.LogError(methodName + ": " + e.InnerException);
+                    Debug.LogError(methodName + ": " + (e.InnerException ?? e).Message);
                 }
                 return;
             }

@@ -1,5 +1,5 @@
 // Stand-in for UFPS's player event handler: the activities the game reads, firing the current
-// weapon and its round count, and the registration of listeners.
+// weapon and its round count, the registration of listeners, and the touch input for crouch and zoom.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -82,5 +82,23 @@ public class vp_FPPlayerEventHandler : MonoBehaviour
         }
         weapon.Count--;
         return true;
+    }
+}
+
+/// <summary>The player's touch input: the crouch (C) and zoom (Z) buttons toggle those activities.</summary>
+public class vp_FPInput : MonoBehaviour
+{
+    public vp_FPPlayerEventHandler Player;
+
+    void Update()
+    {
+        if (ControlFreak2.CF2Input.GetKey(KeyCode.C))
+        {
+            Player.Crouch.Active = !Player.Crouch.Active;
+        }
+        if (ControlFreak2.CF2Input.GetKey(KeyCode.Z))
+        {
+            Player.Zoom.Active = !Player.Zoom.Active;
+        }
     }
 }

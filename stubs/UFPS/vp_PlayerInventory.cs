@@ -51,21 +51,3 @@ public class vp_FPPlayerDamageHandler : MonoBehaviour
         DamageResistance = resistance;
     }
 }
-
-/// <summary>The player's touch input: the crouch (C) and zoom (Z) buttons toggle those activities.</summary>
-public class vp_FPInput : MonoBehaviour
-{
-    public vp_FPPlayerEventHandler Player;
-
-    void Update()
-    {
-        if (ControlFreak2.CF2Input.GetKey(KeyCode.C))
-        {
-            Player.Crouch.Active = !Player.Crouch.Active;
-        }
-        if (ControlFreak2.CF2Input.GetKey(KeyCode.Z))
-        {
-            Player.Zoom.Active = !Player.Zoom.Active;
-        }
-    }
-}

@@ -88,6 +88,11 @@ namespace UnityEngine
         public static void LoadScene(string name)
         {
             pendingLoad = null;
+            if (!scenes.TryGetValue(name, out Action build))
+            {
+                Debug.LogError("Scene '" + name + "' is not in this build");
+                return;
+            }
             foreach (GameObject root in roots.ToArray())
             {
                 if (!root.persistent)
@@ -98,7 +103,7 @@ namespace UnityEngine
             SceneManager.activeScene = new Scene { name = name };
             int kept = roots.Count;
             loading = true;
-            scenes[name]();
+            build();
             loading = false;
             foreach (GameObject root in roots.GetRange(kept, roots.Count - kept))
             {
@@ -114,7 +119,6 @@ namespace UnityEngine
         {
             if (pendingLoad != null && pendingLoad.allowSceneActivation)
             {
-                pendingLoad.isDone = true;
                 LoadScene(pendingLoad.sceneName);
             }
             Time.deltaTime = frameTime * Time.timeScale;
@@ -282,6 +286,7 @@ namespace UnityEngine
                 {
                     Deactivate(go);
                 }
+                go.destroyed = true;
                 foreach (Transform child in go.transform.children.ToArray())
                 {
                     DestroyNow(child.gameObject);
@@ -299,14 +304,10 @@ namespace UnityEngine
                 {
                     Send(b, "OnDisable");
                 }
-                if (c is Behaviour d && d.awoken)
-                {
-                    Send(d, "OnDestroy");
-                }
                 coroutines.RemoveAll(r => r.owner == c);
                 c.gameObject.components.Remove(c);
+                c.destroyed = true;
             }
-            o.destroyed = true;
         }
 
         static void RunCoroutines()

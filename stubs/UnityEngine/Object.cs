@@ -74,8 +74,6 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<Object, Object>();
-            bool loading = Engine.loading;
-            Engine.loading = true;
             GameObject copy = Copy(source, map);
             foreach (Behaviour clone in map.Values.OfType<Behaviour>())
             {
@@ -91,8 +89,7 @@ namespace UnityEngine
                 }
             }
             copy.transform.SetParent(parent);
-            Engine.loading = loading;
-            if (!loading && copy.activeInHierarchy)
+            if (!Engine.loading && copy.activeInHierarchy)
             {
                 Engine.Activate(copy);
             }

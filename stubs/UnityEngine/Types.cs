@@ -137,7 +137,7 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static int frameCount { get; internal set; }
+        internal static int frameCount;
         public static float timeScale = 1f;
     }
 
@@ -207,7 +207,7 @@ namespace UnityEngine
         public static int sleepTimeout = SleepTimeout.SystemSetting;
     }
 
-    public enum KeyCode { A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
+    public enum KeyCode { C, F, J, K, Q, R, S, T, Z }
 
     public class Sprite : Object
     {
@@ -253,7 +253,6 @@ namespace UnityEngine
     {
         internal string sceneName;
         public bool allowSceneActivation = true;
-        public bool isDone { get; internal set; }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
