@@ -53,7 +53,7 @@ public class vp_FPPlayerEventHandler : MonoBehaviour
     public vp_FPPlayerEventHandler()
     {
         Fire = new vp_Attempt(FireOneRound);
-        CurrentWeaponAmmoCount = new vp_Value<int>(() => CurrentWeapon() == null ? 0 : CurrentWeapon().Count);
+        CurrentWeaponAmmoCount = new vp_Value<int>(() => CurrentWeapon()?.Count ?? 0);
     }
 
     public void Register(object target)
