@@ -79,6 +79,9 @@ public static class Scenes
         Sound();
     }
 
+    // The layer of the enemies' hit boxes, the one that auto-shoot aims at.
+    const int HitBoxLayer = 8;
+
     // The UFPS player: event handler, inventory, damage handler and touch input, with the aiming
     // camera and its auto-shoot; an enemy hit box 10 m ahead.
     static AutoShootUFPS Player(GameObject enemy)
@@ -91,10 +94,13 @@ public static class Scenes
         GameObject camera = Obj("FPSCamera", player);
         camera.transform.position = new Vector3(0, 1.6f, 0);
         enemy.tag = "HitBox";
+        enemy.layer = HitBoxLayer;
         enemy.transform.position = new Vector3(0, 1.6f, 10);
         enemy.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
         enemy.AddComponent<HitBox>().myScript = enemy.AddComponent<EnemyHealth>();
-        return camera.AddComponent<AutoShootUFPS>();
+        AutoShootUFPS shoot = camera.AddComponent<AutoShootUFPS>();
+        shoot.autoShootLayer = new LayerMask { value = 1 << HitBoxLayer };
+        return shoot;
     }
 
     static vp_UnitBankType Weapon(string name, int capacity, vp_UnitType unit)
@@ -114,7 +120,7 @@ public static class Scenes
         _TutorialHandler tutorial = Obj("TutorialHandler").AddComponent<_TutorialHandler>();
         tutorial.tutorialMessages = new[]
         {
-            "Look around: touch pad (T)", "Move: joystick (J)", "Jump (K)", "Run (R)", "Crouch (C)",
+            "Look around: drag on the touch pad (T)", "Move: joystick (J)", "Jump (K)", "Run (R)", "Crouch (C)",
             "Switch weapon (S)", "Aim at the soldier", "Reload (Q)", "Zoom (Z)",
         };
         tutorial.touchPadBtn = Obj("TouchPad", rig, false);
@@ -268,9 +274,6 @@ public static class Scenes
         {
             Obj("DUMMY").AddComponent<DUMMY>();
         }
-        GameObject wall = Obj("Wall");
-        wall.transform.position = new Vector3(0, 1.6f, 20);
-        wall.AddComponent<BoxCollider>().size = new Vector3(40, 10, 1);
         AutoShootUFPS shoot = Player(Obj("Enemy"));
         InventoryAdder_SP adder = shoot.transform.root.gameObject.AddComponent<InventoryAdder_SP>();
         adder.Bullet = new vp_UnitType { name = "Bullet" };
@@ -315,7 +318,11 @@ public static class Scenes
         MP_ScoreUI scoreUI = card.AddComponent<MP_ScoreUI>();
         scoreUI.nextGameTime = Label("NextGameTime", card);
         scoreUI.playerScoreInstances = new List<MP_PlayerScoreUI>();
-        Label("PlayerScoreTitlesUI", Obj("ScorePerPlayer", card), "NAME SHOTS DEATHS KILLS SCORE PING");
+        GameObject titles = Obj("PlayerScoreTitlesUI", Obj("ScorePerPlayer", card));
+        foreach (string title in new[] { "NAME", "SHOTS", "DEATHS", "KILLS", "SCORE", "PING" })
+        {
+            Label(title, titles, title);
+        }
 
         GameObject row = Obj("PlayerScore", Obj("Prefabs", null, false));
         MP_PlayerScoreUI rowUI = row.AddComponent<MP_PlayerScoreUI>();

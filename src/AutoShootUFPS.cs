@@ -63,13 +63,14 @@ public class AutoShootUFPS : MonoBehaviour
         {
             Ray ray = new Ray(m_Transform.position, m_Transform.forward * Range);
             Debug.DrawRay(m_Transform.position, m_Transform.forward * Range);
-            if (Physics.Raycast(ray, out RaycastHit hit))
+            // With nothing hit within Range on autoShootLayer, a pending reset still runs below.
+            if (Physics.Raycast(ray, out RaycastHit hit, Range, autoShootLayer) || resetOnetime)
             {
                 // Any exception here, such as a HitBox tag without a HitBox component, skips the
                 // whole frame silently.
                 try
                 {
-                    if (hit.collider.tag.Equals("HitBox") && hit.collider.GetComponent<HitBox>().myScript.health > 0f && !m_Player.Run.Active && !m_Player.Reload.Active && !m_Player.Dead.Active && m_Player.CurrentWeaponAmmoCount.Get() != 0/*if hits enemy and is not running*/)
+                    if (hit.collider != null && hit.collider.tag.Equals("HitBox") && hit.collider.GetComponent<HitBox>().myScript.health > 0f && !m_Player.Run.Active && !m_Player.Reload.Active && !m_Player.Dead.Active && m_Player.CurrentWeaponAmmoCount.Get() != 0/*if hits enemy and is not running*/)
                     {
 
                         // Crouched without zoom never fires or reddens the crosshair, but the hit

@@ -57,7 +57,7 @@ public class CameraMove : MonoBehaviour
         SoundManager.instance.PlayButtonSound();
         GoReverse();
         // Back from the gun view (3) returns to view 1. From any other view it returns to the main
-        // view 0.
+        // view 0, where the back button hides.
         if (current_Index == 3)
         {
             StartCoroutine(GoToIndex(1));
@@ -66,7 +66,7 @@ public class CameraMove : MonoBehaviour
         {
             StartCoroutine(GoToIndex(0));
         }
-        backBtn.SetActive(true);
+        backBtn.SetActive(current_Index == 3);
     }
     IEnumerator GoToIndex(int index)
     {
@@ -77,7 +77,7 @@ public class CameraMove : MonoBehaviour
         t_position[index].PlayForward();
         t_rotation[index].PlayForward();
         current_Index = index;
-        backBtn.SetActive(true);
+        backBtn.SetActive(index != 0);
     }
 
     public void GoReverse()

@@ -84,10 +84,11 @@ public class MP_ScoreUI : MonoBehaviour
                 {
                     Transform[] ts = ScorePanel.GetComponentsInChildren<Transform>();
                     // Starts at 2 to skip the panel itself (index 0) and its first child (index
-                    // 1). The title and panel names are also skipped by name.
+                    // 1). Only the panel's own children are rows, so the title's children stay. The
+                    // title and panel names are also skipped by name.
                     for (int ab = 2; ab < ts.Length; ab++)
                     {
-                        if (ts[ab].name.Equals("PlayerScoreTitlesUI") || ts[ab].name.Equals("ScorePerPlayer"))
+                        if (ts[ab].parent != ScorePanel.transform || ts[ab].name.Equals("PlayerScoreTitlesUI") || ts[ab].name.Equals("ScorePerPlayer"))
                         {
                             continue;
                         }

@@ -4,13 +4,13 @@ public class MultiplayerConnectionScript : MonoBehaviour
 
     protected virtual void OnEnable()
     {
-        vp_GlobalEvent.Register("DisableMultiplayerGUI", new vp_GlobalCallback(() => { vp_Utility.Activate(gameObject, false); }));
+        vp_GlobalEvent.Register("DisableMultiplayerGUI", DisableMultiplayerGUI);
         vp_GlobalEvent.Register("Disconnected", Reset);
     }
 
     protected virtual void OnDisable()
     {
-        vp_GlobalEvent.Unregister("DisableMultiplayerGUI", new vp_GlobalCallback(() => { vp_Utility.Activate(gameObject, false); }));
+        vp_GlobalEvent.Unregister("DisableMultiplayerGUI", DisableMultiplayerGUI);
         vp_GlobalEvent.Unregister("Disconnected", Reset);
     }
 
@@ -37,5 +37,10 @@ public class MultiplayerConnectionScript : MonoBehaviour
     public void Reset()
     {
         vp_MPConnection.StayConnected = false;
+    }
+
+    void DisableMultiplayerGUI()
+    {
+        vp_Utility.Activate(gameObject, false);
     }
 }

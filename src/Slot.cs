@@ -64,7 +64,6 @@ public class Slot : MonoBehaviour
                 Debug.Log("EmptySlot Index: " + index);
                 //Assign Slot
                 SlotManager.instance.emptySlots[index].isAssigned = true;
-                SlotManager.instance.emptySlots[index].GetComponent<Image>().sprite = slotImage;
                 if (slotImage)
                 {
                     SlotManager.instance.emptySlots[index].GetComponent<Image>().sprite = slotImage;

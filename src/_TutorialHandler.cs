@@ -45,6 +45,7 @@ public class _TutorialHandler : MonoBehaviour
     public Text tutorialText;
 
     public float textIterationGap = 0.1f;
+    private Coroutine typingCoroutine;
 
     public vp_FPPlayerDamageHandler playerDamageHandler;
     public vp_PlayerInventory playerInventory;
@@ -243,12 +244,17 @@ public class _TutorialHandler : MonoBehaviour
     #region TutorialDialogueTextSetAndShow
 
     /// <summary>
-    /// The text is cleared first so a new message does not append to the previous one.
+    /// The text is cleared and the previous message's typing stopped, so a new message does not
+    /// append to the previous one.
     /// </summary>
     public void ShowTutorialDialogue(string dialogue)
     {
         tutorialText.text = string.Empty;
-        StartCoroutine(showTutorialDialogueText(dialogue));
+        if (typingCoroutine != null)
+        {
+            StopCoroutine(typingCoroutine);
+        }
+        typingCoroutine = StartCoroutine(showTutorialDialogueText(dialogue));
     }
     IEnumerator showTutorialDialogueText(string dialogue)
     {

@@ -62,11 +62,12 @@ public class LaunchTests
         using var play = new Play("tutorial");
         play.Run("wait 2.8");
         Assert.True(play.Shown("TutorialDialogue"));
-        Assert.StartsWith(play.Text("TutorialText"), "Look around: touch pad (T)");
-        Assert.NotEqual("Look around: touch pad (T)", play.Text("TutorialText"));
+        Assert.StartsWith(play.Text("TutorialText"), "Look around: drag on the touch pad (T)");
+        Assert.NotEqual("Look around: drag on the touch pad (T)", play.Text("TutorialText"));
         Assert.True(play.Shown("TouchPad"));
         Assert.False(play.Shown("Joystick"));
-        play.Run("wait 3", "key T", "wait 6");
+        // Pressed at once, so the next message starts while this one is still being typed.
+        play.Run("key T", "wait 6");
         Assert.True(play.Shown("Joystick"));
         Assert.Equal("Move: joystick (J)", play.Text("TutorialText"));
         play.Run("key J", "wait 4.5", "key K", "wait 4.5", "key R", "wait 4.5", "key S", "wait 4.5");

@@ -78,6 +78,21 @@ public class LevelTests
     }
 
     [Fact]
+    public void Auto_shoot_ignores_an_enemy_beyond_its_range_or_off_its_layer()
+    {
+        using var play = new Play("de_dust_WorkingCoverSystems");
+        play.Get<AutoShootUFPS>("FPSCamera").Range = 8;
+        play.Run("wait 0.04");
+        Assert.Equal(30, Inventory(play).UnitBankInstances[0].Count);
+        Assert.Null(play.Get<HitBox>("Enemy").attackerName);
+        play.Get<AutoShootUFPS>("FPSCamera").Range = 100;
+        Host.Find("Enemy").layer = 0;
+        play.Run("wait 0.04");
+        Assert.Equal(30, Inventory(play).UnitBankInstances[0].Count);
+        Assert.Equal(Color.white, play.Get<Image>("CrossHair").color);
+    }
+
+    [Fact]
     public void Auto_shoot_stops_when_the_weapon_is_empty()
     {
         using var play = new Play("de_dust_WorkingCoverSystems");

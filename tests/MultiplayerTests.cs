@@ -40,6 +40,8 @@ public class MultiplayerTests
         play.Run("wait 10");
         Assert.False(play.Shown("ScoreCard"));
         Assert.Equal(1, rows.childCount);
+        Assert.Equal(6, Host.Find("PlayerScoreTitlesUI").transform.childCount);
+        Assert.Equal("NAME", play.Text("NAME"));
     }
 
     [Fact]
@@ -70,6 +72,11 @@ public class MultiplayerTests
         play.Run("click MultiplayerGUI ConnectGame", "wait 0.1");
         Assert.False(play.Shown("MultiplayerGUI"));
         Assert.Equal(1, PhotonNetwork.room.PlayerCount);
+        // Once the GUI is gone, a reconnection's DisableMultiplayerGUI must not reach it.
+        Object.Destroy(Host.Find("MultiplayerGUI"));
+        play.Run("pause", "wait 0.1");
+        Assert.Equal(1, PhotonNetwork.room.PlayerCount);
+        Assert.DoesNotContain("MissingReferenceException", play.Log);
     }
 
     [Theory]

@@ -128,11 +128,19 @@ namespace UnityEngine
         }
     }
 
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
+        }
+    }
+
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool persistent;
         public string tag = "Untagged";
+        public int layer;
         public bool activeSelf { get; internal set; } = true;
         public Transform transform { get; }
         public GameObject gameObject { get { return this; } }
@@ -152,6 +160,10 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            if (destroyed)
+            {
+                throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+            }
             if (value == activeSelf)
             {
                 return;
@@ -282,6 +294,11 @@ namespace UnityEngine
             Engine.coroutines.Add(c);
             Engine.Step(c);
             return c;
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            Engine.coroutines.Remove(routine);
         }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)

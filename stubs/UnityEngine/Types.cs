@@ -59,6 +59,11 @@ namespace UnityEngine
     public struct LayerMask
     {
         public int value;
+
+        public static implicit operator int(LayerMask mask)
+        {
+            return mask.value;
+        }
     }
 
     public struct Ray
@@ -91,14 +96,14 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>The nearest active collider that the ray meets.</summary>
-        public static bool Raycast(Ray ray, out RaycastHit hit)
+        /// <summary>The nearest active collider within maxDistance, on a layer in layerMask, that the ray meets.</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
         {
             hit = new RaycastHit { distance = float.MaxValue };
             foreach (GameObject go in Engine.AllObjects())
             {
                 BoxCollider box = go.GetComponent<BoxCollider>();
-                if (box && go.activeInHierarchy && Enter(ray, box, out float distance) && distance < hit.distance)
+                if (box && go.activeInHierarchy && (layerMask & (1 << go.layer)) != 0 && Enter(ray, box, out float distance) && distance <= maxDistance && distance < hit.distance)
                 {
                     hit = new RaycastHit { collider = box, distance = distance };
                 }
