@@ -48,21 +48,21 @@ public class MP_ScoreUI : MonoBehaviour
             int index = 0;
             // Rows follow the enumeration order of vp_MPNetworkPlayer.Players. The index wraps to
             // 0, so extra players overwrite the first rows.
-            foreach (vp_MPNetworkPlayer gagi in vp_MPNetworkPlayer.Players.Values)
+            foreach (vp_MPNetworkPlayer networkPlayer in vp_MPNetworkPlayer.Players.Values)
             {
                
-                if (gagi.photonView.isMine)
+                if (networkPlayer.photonView.isMine)
                 {
                     // Static, so it keeps the local player's last shown score after this object is
                     // gone.
-                    MyScore = gagi.transform.GetComponent<vp_DMPlayerStats>().Score;
+                    MyScore = networkPlayer.transform.GetComponent<vp_DMPlayerStats>().Score;
                 }
-                playerScoreInstances[index].Name.text = gagi.photonView.owner.NickName;
-                playerScoreInstances[index].Shots.text = gagi.Shots.ToString();
-                playerScoreInstances[index].Deaths.text = gagi.transform.GetComponent<vp_DMPlayerStats>().Deaths.ToString();
-                playerScoreInstances[index].Kills.text = gagi.transform.GetComponent<vp_DMPlayerStats>().Frags.ToString();
-                playerScoreInstances[index].Score.text = gagi.transform.GetComponent<vp_DMPlayerStats>().Score.ToString();
-                playerScoreInstances[index].Ping.text = gagi.Ping.ToString();
+                playerScoreInstances[index].Name.text = networkPlayer.photonView.owner.NickName;
+                playerScoreInstances[index].Shots.text = networkPlayer.Shots.ToString();
+                playerScoreInstances[index].Deaths.text = networkPlayer.transform.GetComponent<vp_DMPlayerStats>().Deaths.ToString();
+                playerScoreInstances[index].Kills.text = networkPlayer.transform.GetComponent<vp_DMPlayerStats>().Frags.ToString();
+                playerScoreInstances[index].Score.text = networkPlayer.transform.GetComponent<vp_DMPlayerStats>().Score.ToString();
+                playerScoreInstances[index].Ping.text = networkPlayer.Ping.ToString();
                 index++;
                 if(index >= playerScoreInstances.Count)
                 {
@@ -86,20 +86,20 @@ public class MP_ScoreUI : MonoBehaviour
                     // Starts at 2 to skip the panel itself (index 0) and its first child (index
                     // 1). Only the panel's own children are rows, so the title's children stay. The
                     // title and panel names are also skipped by name.
-                    for (int ab = 2; ab < ts.Length; ab++)
+                    for (int i = 2; i < ts.Length; i++)
                     {
-                        if (ts[ab].parent != ScorePanel.transform || ts[ab].name.Equals("PlayerScoreTitlesUI") || ts[ab].name.Equals("ScorePerPlayer"))
+                        if (ts[i].parent != ScorePanel.transform || ts[i].name.Equals("PlayerScoreTitlesUI") || ts[i].name.Equals("ScorePerPlayer"))
                         {
                             continue;
                         }
-                        Debug.Log("************************Destroying Child: " + ts[ab].name);
-                        Text[] TEXTS = ts[ab].transform.GetComponentsInChildren<Text>();
-                        foreach (Text ts2 in TEXTS)
+                        Debug.Log("************************Destroying Child: " + ts[i].name);
+                        Text[] texts = ts[i].GetComponentsInChildren<Text>();
+                        foreach (Text text in texts)
                         {
-                            Destroy(ts2);
+                            Destroy(text);
                         }
                         playerScoreInstances.Clear();
-                        Destroy(ts[ab].gameObject);
+                        Destroy(ts[i].gameObject);
                     }
                 }
                 
