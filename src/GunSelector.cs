@@ -38,9 +38,9 @@ public class GunSelector : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        foreach (GameObject i in gunSelectedImages)
+        foreach (GameObject selectedImage in gunSelectedImages)
         {
-            i.SetActive(false);
+            selectedImage.SetActive(false);
         }
         currentGunIndex = 0;
         selectedGun = "Pistol";
@@ -100,9 +100,9 @@ public class GunSelector : MonoBehaviour
                 PlayerPrefs.SetInt("TommyGunSelected", 1);
                 break;
         }
-        foreach (GameObject i in gunSelectedImages)
+        foreach (GameObject selectedImage in gunSelectedImages)
         {
-            i.SetActive(false);
+            selectedImage.SetActive(false);
         }
         // Always true after the assignment above, so the badge shows and the equip button hides.
         if (isGunSelected[currentGunIndex])
@@ -147,9 +147,9 @@ public class GunSelector : MonoBehaviour
                 }
                 break;
         }
-        foreach(GameObject i in gunSelectedImages)
+        foreach(GameObject selectedImage in gunSelectedImages)
         {
-            i.SetActive(false);
+            selectedImage.SetActive(false);
         }
         // The equip button shows only for guns whose isGunSelected entry is false.
         if (isGunSelected[currentGunIndex])

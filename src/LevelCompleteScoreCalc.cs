@@ -56,21 +56,21 @@ public class LevelCompleteScoreCalc : MonoBehaviour {
     IEnumerator IterateOnScore()
     {
         
-        int temp = 0;
-	    while(temp<score)
+        int shownScore = 0;
+	    while(shownScore<score)
         {
 			yield return new WaitForSeconds(delayTime);
 			// Steps by 40 only while more than 50 remain and then by 1, so the count never
 			// overshoots and ends exactly on score.
-			if(score - temp > 50)
+			if(score - shownScore > 50)
 			{
-				temp += 40;
+				shownScore += 40;
 			}
 			else
 			{
-				temp+=1;
+				shownScore+=1;
 			}			
-			ScoreText.text = temp.ToString();
+			ScoreText.text = shownScore.ToString();
             SoundManager.instance.PlayKeyPressSound();
         }
             
