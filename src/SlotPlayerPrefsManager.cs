@@ -190,54 +190,47 @@ public class SlotPlayerPrefsManager : MonoBehaviour {
         }
         #endregion
 
-        string placeHolderName = null;
+        string slotKey = null;
 
         #region ClipSizePrefsCheckAndSet
 
-        string damageCategoryPistol = "Pistol";
-        string damageCategoryRevolver = "Revolver";
-        string damageCategoryTommyGun = "TommyGun";
-        string damageCategoryrAssaultRifle = "AssaultRifle";
-
-        string tempWeaponName = string.Empty;
+        string weaponName = string.Empty;
         // Steps one tier each iteration: Simple, Bronze, Silver, Gold, Platinum, then Simple again.
-        string tempWeaponUpgradeLevel = platinum;
+        string upgradeLevel = platinum;
         // Twenty iterations in blocks of five, one block per weapon. For example, i = 1..5 selects
         // Pistol and i = 6..10 selects Revolver.
         for (int i = 1; i <= 20; i++)
         {
             if (i <= 5)
             {
-                tempWeaponName = "Pistol";
+                weaponName = "Pistol";
             }
             if (i > 5 && i <= 10)
             {
-                tempWeaponName = "Revolver";
+                weaponName = "Revolver";
             }
             if (i > 10 && i <= 15)
             {
-                tempWeaponName = "AssaultRifle";
+                weaponName = "AssaultRifle";
             }
             if (i > 15 && i <= 20)
             {
-                tempWeaponName = "TommyGun";
+                weaponName = "TommyGun";
             }
 
-            string tempWeaponType = "ClipSize";
 
-
-            if (tempWeaponUpgradeLevel.Equals("Platinum")) { tempWeaponUpgradeLevel = simple; }
-            else if (tempWeaponUpgradeLevel.Equals("Simple")) { tempWeaponUpgradeLevel = bronze; }
-            else if (tempWeaponUpgradeLevel.Equals("Bronze")) { tempWeaponUpgradeLevel = silver; }
-            else if (tempWeaponUpgradeLevel.Equals("Silver")) { tempWeaponUpgradeLevel = gold; }
-            else if (tempWeaponUpgradeLevel.Equals("Gold")) { tempWeaponUpgradeLevel = platinum; }    
+            if (upgradeLevel.Equals(platinum)) { upgradeLevel = simple; }
+            else if (upgradeLevel.Equals(simple)) { upgradeLevel = bronze; }
+            else if (upgradeLevel.Equals(bronze)) { upgradeLevel = silver; }
+            else if (upgradeLevel.Equals(silver)) { upgradeLevel = gold; }
+            else if (upgradeLevel.Equals(gold)) { upgradeLevel = platinum; }    
             
             // For i = 1 this composes "SlotPistol_ClipSize_Simple".
-            placeHolderName = "Slot" + tempWeaponName + "_" + tempWeaponType + "_" + tempWeaponUpgradeLevel;
+            slotKey = "Slot" + weaponName + "_ClipSize_" + upgradeLevel;
 
-            if (!PlayerPrefs.HasKey(placeHolderName))
+            if (!PlayerPrefs.HasKey(slotKey))
             {
-                PlayerPrefs.SetInt(placeHolderName, 0);
+                PlayerPrefs.SetInt(slotKey, 0);
             }         
             
         }
